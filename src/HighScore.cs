@@ -63,7 +63,7 @@ namespace MathGame
             if(!added && scores.Count < 10)
             {
                 scores.Add(sc);
-                SaveHighScores();
+                added = true;
             }
             //sort earlier, some cutting
             else if(added && scores.Count > 10)
@@ -75,6 +75,7 @@ namespace MathGame
                     --i;
                 }
             }
+            if (added) SaveHighScores();
         }
 
         //get score on position

@@ -36,6 +36,18 @@ namespace MathGame.Tests
         }
 
         [Fact]
+        public void AScoreAboveAStoredOneIsStillThereAfterARestart()
+        {
+            Scores.AddScore(Score("Ann", 0));
+            Scores.AddScore(Score("Bob", 10));
+
+            Scores.LoadHighScores();
+
+            Assert.Equal("Bob - 10", Scores.GetScore(0).ToString());
+            Assert.Equal("Ann - 0", Scores.GetScore(1).ToString());
+        }
+
+        [Fact]
         public void AnyScoreCountsUntilTenAreStoredThenOnlyABetterOne()
         {
             Assert.True(Scores.IsHighscore(Score("", 0)));
@@ -53,6 +65,7 @@ namespace MathGame.Tests
 
             Scores.AddScore(Score("New", 50));
             Scores.AddScore(Score("Low", 5));
+            Scores.LoadHighScores();
 
             Assert.Equal("P60 - 60", Scores.GetScore(4).ToString());
             Assert.Equal("P50 - 50", Scores.GetScore(5).ToString());
