@@ -26,6 +26,7 @@ namespace MathGame.Tests
         public void NewGameShowsAnExpressionAndFiveBlocksOnlyOneHoldingItsValue()
         {
             Game1 game = TestGame.Started;
+            game.UpdateGameDifficulty();
 
             game.InitNewGame();
 
