@@ -93,6 +93,7 @@ namespace MathGame
             Method.InitConstants(this);
             Scores.LoadHighScores();
             expGen = new ExpressionGenerator();
+            Method.SettingsFault = (expGen.SetUsedOperators() == 0);
             parser = new MathParser('.');
             // expGen must exist before this call, because the difficulty is pushed into the
             // generator.
