@@ -53,6 +53,8 @@ namespace MathGame.Classes
         {
 
             flagTheTimer = true;
+            // A clock still running from an earlier start is stopped, so only one clock counts.
+            timer?.Abort();
             timer = new Thread(funTimer);
 
             timer.Start();
@@ -83,7 +85,7 @@ namespace MathGame.Classes
                 for (int m_second = 0; true; m_second++)
                 {
                     // Minutes run 0 to 60 inclusive before the outer loop restarts from zero while
-                    // flagTheTimer holds.
+                    // flagTheTimer holds; dispose clears it and the clock stops at its next step.
                     if (m_second > 60) break;
 
                     for (int s_second = 0; s_second < 60; s_second++)
@@ -93,6 +95,7 @@ namespace MathGame.Classes
                         // also depends on event handling time.
                         for (int ms_secong = 1; ms_secong < 100; ms_secong+=2)
                         {
+                            if (!flagTheTimer) return;
                             EventHandlerGame(this, new EventGame(EN_Operation.Timer, m_second, s_second, ms_secong));
 
                             Thread.Sleep(2);
@@ -152,7 +155,7 @@ namespace MathGame.Classes
                 {
                     // Overlap stops the clock and ends this loop, so the squares also freeze until
                     // Start is pressed again.
-                    timer.Abort();
+                    timer?.Abort();
                     return;
                 }
                

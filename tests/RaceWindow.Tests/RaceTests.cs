@@ -19,7 +19,38 @@ namespace MathGame.Tests
 
             race.start();
             race.start(20, 200, 20, 200, 70);
+            WaitUntilNoMoreEvents(events);
 
+            Assert.Contains(events, e => e.Eno == EN_Operation.Timer);
+            List<EventGame> moves = events.Where(e => e.Eno != EN_Operation.Timer).ToList();
+            Assert.All(moves, e => Assert.InRange(e.xLoc, 20, 219));
+            Assert.All(moves, e => Assert.InRange(e.yLoc, 200, 399));
+            EventGame car1 = moves[moves.Count - 2], car2 = moves[moves.Count - 1];
+            Assert.Equal(EN_Operation.EtCar1, car1.Eno);
+            Assert.Equal(EN_Operation.EtCar2, car2.Eno);
+            Assert.True(Math.Abs(car1.xLoc - car2.xLoc) <= 70 && Math.Abs(car1.yLoc - car2.yLoc) <= 70);
+        }
+
+        [Fact]
+        public void TheClockStopsOnDisposeAndOnOverlapAfterStartWasPressedTwice()
+        {
+            List<EventGame> disposed = new List<EventGame>(), startedTwice = new List<EventGame>();
+            CMathBtn first = new CMathBtn(), second = new CMathBtn();
+            first.EventHandlerGame += (sender, e) => { lock (disposed) disposed.Add(e); };
+            second.EventHandlerGame += (sender, e) => { lock (startedTwice) startedTwice.Add(e); };
+
+            first.start();
+            second.start();
+            second.start();
+            second.start(20, 200, 20, 200, 70);
+            Thread.Sleep(300);
+            first.dispose();
+            WaitUntilNoMoreEvents(disposed);
+            WaitUntilNoMoreEvents(startedTwice);
+        }
+
+        private static void WaitUntilNoMoreEvents(List<EventGame> events)
+        {
             int seen = -1;
             Stopwatch clock = Stopwatch.StartNew();
             while (true)
@@ -32,15 +63,6 @@ namespace MathGame.Tests
                 }
                 Assert.True(clock.Elapsed < TimeSpan.FromSeconds(60), "the race did not stop");
             }
-
-            Assert.Contains(events, e => e.Eno == EN_Operation.Timer);
-            List<EventGame> moves = events.Where(e => e.Eno != EN_Operation.Timer).ToList();
-            Assert.All(moves, e => Assert.InRange(e.xLoc, 20, 219));
-            Assert.All(moves, e => Assert.InRange(e.yLoc, 200, 399));
-            EventGame car1 = moves[moves.Count - 2], car2 = moves[moves.Count - 1];
-            Assert.Equal(EN_Operation.EtCar1, car1.Eno);
-            Assert.Equal(EN_Operation.EtCar2, car2.Eno);
-            Assert.True(Math.Abs(car1.xLoc - car2.xLoc) <= 70 && Math.Abs(car1.yLoc - car2.yLoc) <= 70);
         }
     }
 }
