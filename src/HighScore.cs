@@ -103,12 +103,11 @@ namespace MathGame
                 tScore tmp;
                 foreach (String line in allLines)
                 {
-                    int i = 0;
+                    int i = line.LastIndexOf(" - ") + 1;
                     for(; i < line.Length; ++i)
                     {
-                        // Splits at the first '-', so a name that contains '-' is cut short and
-                        // its line is probably dropped. The " - " separator is trimmed by the -1
-                        // and +2 offsets.
+                        // Splits at the '-' of the last " - ", so a name may contain '-' too. The
+                        // " - " separator is trimmed by the -1 and +2 offsets.
                         if(line[i] == '-')
                         {
                             tmp.Name = line.Substring(0, i - 1);

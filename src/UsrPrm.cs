@@ -212,16 +212,15 @@ namespace MathGame
                 case PrmType.Double:
                     try
                     {
-                        // Dots become commas so "1.5" parses under a comma-decimal culture; under
-                        // a dot-decimal culture it reads as 15.
-                        s = s.Replace('.', ',');
-                        val = double.Parse(s);
+                        // Commas become dots and the text is read with the invariant culture, so
+                        // "1.5" and "1,5" both read as one and a half under any culture.
+                        s = s.Replace(',', '.');
+                        val = double.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
                     }
                     catch
                     {
-                        // -5 marks a failed parse; it comes back as a boxed int even for Double,
-                        // so casting it to double throws.
-                        val = -5;
+                        // A value that does not parse keeps the current one.
+                        val = value.d;
                     }
                     break;
                 case PrmType.Int:
@@ -233,7 +232,7 @@ namespace MathGame
                     }
                     catch
                     {
-                        val = -5;
+                        val = value.i;
                     }
                     
                     break;

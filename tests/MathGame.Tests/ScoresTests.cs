@@ -48,6 +48,18 @@ namespace MathGame.Tests
         }
 
         [Fact]
+        public void NamesWithAHyphenAreReadBackWhole()
+        {
+            Scores.AddScore(Score("Jean-Luc", 40));
+            Scores.AddScore(Score("-Ann", 30));
+
+            Scores.LoadHighScores();
+
+            Assert.Equal("Jean-Luc - 40", Scores.GetScore(0).ToString());
+            Assert.Equal("-Ann - 30", Scores.GetScore(1).ToString());
+        }
+
+        [Fact]
         public void AnyScoreCountsUntilTenAreStoredThenOnlyABetterOne()
         {
             Assert.True(Scores.IsHighscore(Score("", 0)));

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Microsoft.Xna.Framework.Input;
@@ -60,6 +61,22 @@ namespace MathGame.Tests
             Assert.Equal("Advanced", ParameterList.Prm("S_Difficulty").GetValue());
             Assert.Equal("No", ParameterList.Prm("S_MathExp_UsePlus").GetValue());
             Assert.Equal("Yes", ParameterList.Prm("S_MathExp_UseDivision").GetValue());
+        }
+
+        [Fact]
+        public void ADecimalIsReadWithADotAndUnreadableValuesLeaveTheSettingAsItWas()
+        {
+            ParameterList.AddDoublePrm("S_Speed", "Speed", 0, 1, 10, 0, 3);
+            File.WriteAllLines("settings.dat", new[] { "S_Speed = 1.5", "S_MathExp_UsePlus = Yes" });
+            ParameterList.LoadPrms();
+
+            Assert.Equal(1.5, ParameterList.Prm("S_Speed").GetValue());
+            Assert.Equal("Yes", ParameterList.Prm("S_MathExp_UsePlus").GetValue());
+
+            File.WriteAllLines("settings.dat", new[] { "S_Speed = fast" });
+            ParameterList.LoadPrms();
+
+            Assert.Equal(1.5, ParameterList.Prm("S_Speed").GetValue());
         }
 
         [Fact]
