@@ -36,9 +36,9 @@ namespace MathGame
         {
             if (rnd == null) rnd = new Random();
             value = result;
-            // The colour list is replaced for every new block, so the duplicate check below only
-            // compares against colours from this same construction.
-            cols = new List<Color>();
+            // The colour list is kept across blocks, so the check below gives each block a
+            // colour that no earlier block has.
+            if (cols == null) cols = new List<Color>();
             bool ok;
             Color valasztott;
             do
