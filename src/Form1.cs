@@ -8,14 +8,14 @@ namespace MathGame
 {
     public partial class Form1 : Form
     {
-        CMathBtn label;
+        CMathBtn race;
         int x1Location, x2Location, y1Location, y2Location;
         public Form1()
         {
             InitializeComponent();
-             label = new CMathBtn();
+             race = new CMathBtn();
 
-            label.EventHandlerGame += funEventGame;
+            race.EventHandlerGame += funEventGame;
         }
         private void funEventGame(object sender, EventGame e)
         {
@@ -59,11 +59,11 @@ namespace MathGame
             y2Location = 200;
             // The clock starts before the movers; the mover thread aborts this timer on overlap,
             // so it must already exist.
-            label.start();
+            race.start();
           
             // Only car1Lbl's width is passed, so both squares are treated as equal-sized squares
             // of that side.
-            label.start(x1Location,y1Location,x2Location,y2Location,car1Lbl.Size.Width);
+            race.start(x1Location,y1Location,x2Location,y2Location,car1Lbl.Size.Width);
 
         }
     }

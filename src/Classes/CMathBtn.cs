@@ -93,10 +93,10 @@ namespace MathGame.Classes
 
                         // Fifty steps of about 2 ms each stand for one "second"; the real rate
                         // also depends on event handling time.
-                        for (int ms_secong = 1; ms_secong < 100; ms_secong+=2)
+                        for (int ms_second = 1; ms_second < 100; ms_second+=2)
                         {
                             if (!flagTheTimer) return;
-                            EventHandlerGame(this, new EventGame(EN_Operation.Timer, m_second, s_second, ms_secong));
+                            EventHandlerGame(this, new EventGame(EN_Operation.Timer, m_second, s_second, ms_second));
 
                             Thread.Sleep(2);
                         }
@@ -130,28 +130,28 @@ namespace MathGame.Classes
                 // touching edges count as overlap.
                 Point p1 = new Point(x1, y1),p2=new Point(x1+mWidth,y1 ),
                     p3=new Point( x1,y1 +mWidth), p4 = new Point(x1 + mWidth, y1 + mWidth);
-                bool TheFlag=false;
+                bool overlap=false;
                 if (p1.X >=x2 &&p1.X <= x2+mWidth &&p1.Y >= y2 && p1.Y <= y2+mWidth)
                 {
-                    TheFlag = true;
+                    overlap = true;
 
                 }
                 if (p2.X >= x2 && p2.X <= x2 + mWidth && p2.Y >= y2 && p2.Y <= y2 + mWidth)
                 {
-                    TheFlag = true;
+                    overlap = true;
 
                 }
                 if (p3.X >= x2 && p3.X <= x2 + mWidth && p3.Y >= y2 && p3.Y <= y2 + mWidth)
                 {
-                    TheFlag = true;
+                    overlap = true;
 
                 }
                 if (p4.X >= x2 && p4.X <= x2 + mWidth && p4.Y >= y2 && p4.Y <= y2 + mWidth)
                 {
-                    TheFlag = true;
+                    overlap = true;
 
                 }
-                if (TheFlag)
+                if (overlap)
                 {
                     // Overlap stops the clock and ends this loop, so the squares also freeze until
                     // Start is pressed again.

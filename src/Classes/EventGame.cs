@@ -19,11 +19,11 @@ namespace MathGame.Classes
         /// <summary>
         /// Timer form: val1 minutes, val2 seconds, val3 fraction.
         /// </summary>
-        public EventGame(EN_Operation eno, int m_x, int s_y, int ms_width)
+        public EventGame(EN_Operation eno, int minute, int second, int fraction)
         {
-            this.val1 = m_x;
-            this.val2 = s_y;
-            this.val3 = ms_width;
+            this.val1 = minute;
+            this.val2 = second;
+            this.val3 = fraction;
           
             this.Eno = eno;
         }
