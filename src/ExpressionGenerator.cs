@@ -153,8 +153,7 @@ namespace MathGame
 
         private double GenerateNumber()
         {
-            double result = 0;
-            result = rnd.Next(minNumber, maxNumber);
+            double result = rnd.Next(minNumber, maxNumber);
             if (allowDec)
             {
                 // Adds or subtracts a fraction in [0,1), so for example 7 can become anything from

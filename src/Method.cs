@@ -1,4 +1,5 @@
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 
 namespace MathGame
 {
@@ -11,11 +12,11 @@ namespace MathGame
         static int blocksPosX;
 
         //Game backgrounds
-        static Microsoft.Xna.Framework.Graphics.Texture2D settingsBkground;
-        static Microsoft.Xna.Framework.Graphics.Texture2D menuBkground;
-        static Microsoft.Xna.Framework.Graphics.Texture2D gameBkground;
-        static Microsoft.Xna.Framework.Graphics.Texture2D endBkground;
-        static Microsoft.Xna.Framework.Graphics.Texture2D gameOverBkground;
+        static Texture2D settingsBkground;
+        static Texture2D menuBkground;
+        static Texture2D gameBkground;
+        static Texture2D endBkground;
+        static Texture2D gameOverBkground;
 
         //game difficulty values
         static int m_maxLen;
@@ -230,8 +231,7 @@ namespace MathGame
         //update rectangle on screen
         public static Rectangle LimitElementRect()
         {
-            Rectangle limitRect;
-            limitRect = new Rectangle();
+            Rectangle limitRect = new Rectangle();
             //rectangle spawn in up-left corner
             limitRect.X = 0;
             limitRect.Y = 0;
@@ -241,8 +241,7 @@ namespace MathGame
                 // Fraction of the chase window already used, scaled to blocksPosX. With 3000 ms
                 // allowed, 1500 ms past the threshold on a 900 px window (blocksPosX 550) gives
                 // 0.5 * 550 = 275 px wide.
-                double tmp = ((double)(g_expTimerPassed - g_timeBeforeExp) / (double)g_timeForExp) * blocksPosX;
-                limitRect.Width = (int)tmp;
+                limitRect.Width = (int)((double)(g_expTimerPassed - g_timeBeforeExp) / g_timeForExp * blocksPosX);
             }
             //Width of zero - don't draw
             else
@@ -257,15 +256,15 @@ namespace MathGame
         //load all background texutres
         public static void LoadBackgroundTextures(Game1 game)
         {
-            gameBkground = game.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("game_background");
-            settingsBkground = game.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("grass");
-            menuBkground = game.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("grass");
-            endBkground = game.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("menu_bk");
-            gameOverBkground = game.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("grass");
+            gameBkground = game.Content.Load<Texture2D>("game_background");
+            settingsBkground = game.Content.Load<Texture2D>("grass");
+            menuBkground = game.Content.Load<Texture2D>("grass");
+            endBkground = game.Content.Load<Texture2D>("menu_bk");
+            gameOverBkground = game.Content.Load<Texture2D>("grass");
         }
 
         //get texture depending on game state
-        public static Microsoft.Xna.Framework.Graphics.Texture2D GetBackground(GameState gs)
+        public static Texture2D GetBackground(GameState gs)
         {
             // States that are not listed return null, so callers must check before drawing.
             switch (gs)

@@ -89,7 +89,7 @@ namespace MathGame
             _oldClicked = false;
             _clicked = false;
 
-            SetText(prm.hint+": " + (string)prm.GetValue());
+            SetText(prm.hint+": " + prm.GetValue());
             _prm = prm;
         }
 
@@ -105,7 +105,7 @@ namespace MathGame
                     // The index is incremented and handed to the parameter, which decides what an
                     // out-of-range index does; the label is then refreshed from the stored value.
                     _prm.SetValue(++_prm.value.i);
-                    SetText(_prm.hint + ": " + (string)_prm.GetValue());
+                    SetText(_prm.hint + ": " + _prm.GetValue());
                 }
             }
             _oldClicked = _clicked;

@@ -67,8 +67,7 @@ namespace MathGame
             spriteBatch.Draw(background, pos, bgCol);
             // The background is still drawn when the text is empty.
             if (String.IsNullOrEmpty(text)) return;
-            Vector2 shift;
-            shift = new Vector2();
+            Vector2 shift = new Vector2();
 
             if (just == eJustification.J_CENTER)
             {

@@ -201,7 +201,7 @@ namespace MathGame
                     break;
             }
 
-            return ID.ToString() + " = " + str;
+            return ID + " = " + str;
         }
             // Parsing
         public object ParseValue(string s)
