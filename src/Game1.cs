@@ -161,18 +161,18 @@ namespace MathGame
             #endregion
 
 
-            Texture2D bkgr1 = Content.Load<Texture2D>("ngame");
-            Texture2D bkgr2 = Content.Load<Texture2D>("ngame_sel");
-            nGameBtn = new Button(new Vector2(Window.ClientBounds.Width / 2, 100), bkgr1, bkgr2);
-            bkgr1 = Content.Load<Texture2D>("scores");
-            bkgr2 = Content.Load<Texture2D>("scores_sel");
-            scoresBtn = new Button(new Vector2(Window.ClientBounds.Width / 2, 200), bkgr1, bkgr2);
-            bkgr1 = Content.Load<Texture2D>("settings");
-            bkgr2 = Content.Load<Texture2D>("settings_sel");
-            settingsBtn = new Button(new Vector2(Window.ClientBounds.Width / 2, 300), bkgr1, bkgr2);
-            bkgr1 = Content.Load<Texture2D>("exit");
-            bkgr2 = Content.Load<Texture2D>("exit_sel");
-            endBtn = new Button(new Vector2(Window.ClientBounds.Width / 2, 400), bkgr1, bkgr2);
+            Texture2D sprite = Content.Load<Texture2D>("ngame");
+            Texture2D spriteSel = Content.Load<Texture2D>("ngame_sel");
+            nGameBtn = new Button(new Vector2(Window.ClientBounds.Width / 2, 100), sprite, spriteSel);
+            sprite = Content.Load<Texture2D>("scores");
+            spriteSel = Content.Load<Texture2D>("scores_sel");
+            scoresBtn = new Button(new Vector2(Window.ClientBounds.Width / 2, 200), sprite, spriteSel);
+            sprite = Content.Load<Texture2D>("settings");
+            spriteSel = Content.Load<Texture2D>("settings_sel");
+            settingsBtn = new Button(new Vector2(Window.ClientBounds.Width / 2, 300), sprite, spriteSel);
+            sprite = Content.Load<Texture2D>("exit");
+            spriteSel = Content.Load<Texture2D>("exit_sel");
+            endBtn = new Button(new Vector2(Window.ClientBounds.Width / 2, 400), sprite, spriteSel);
 
             endTimerElapsed = 0;
             base.Initialize();
